@@ -31,6 +31,7 @@ public class Crop : MonoBehaviour
     void Start()
     {
         UpdateSprite();
+        StartCoroutine(CheckAge());
     }
 
     public void SetStatus(int statusIndex)

@@ -1,0 +1,10 @@
+public enum CropStatus
+{
+    Dirt,
+    Hole,
+    Seeded,
+    Sprout,
+    Growing,
+    Harvesteable,
+    Dead
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class EggBeingIncubated
+{
+    public MonsterStats monster;
+    public GameCalendar Time;
+}

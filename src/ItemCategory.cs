@@ -1,0 +1,5 @@
+public enum ItemCategory
+{
+    Harvest,
+    Egg
+}

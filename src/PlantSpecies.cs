@@ -1,0 +1,9 @@
+public enum PlantSpecies
+{
+    Blanbala,
+    Frznkrk,
+    Kartinya,
+    Ktitinner,
+    Mado,
+    Pleepo
+}

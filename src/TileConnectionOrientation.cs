@@ -1,0 +1,7 @@
+public enum TileConnectionOrientation
+{
+    NorthEast,
+    NorthWest,
+    SouthWest,
+    SouthEast
+}
