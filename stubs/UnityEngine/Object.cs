@@ -75,7 +75,7 @@ namespace UnityEngine
             {
                 root.transform.position = position.Value;
             }
-            foreach (KeyValuePair<object, object> pair in map.ToArray())
+            foreach (KeyValuePair<object, object> pair in map)
             {
                 if (pair.Key is Component && !(pair.Key is Transform))
                 {
