@@ -100,6 +100,7 @@ public class DungeonPiece : MonoBehaviour
     // Dungeon Events Creation
     public void Populate(List<DungeonEvent> Events)
     {
+        Events = new List<DungeonEvent>(Events);
         Events.Add(null);
         Events.Add(Events[0]);
         DungeonEvent Selected = Ran<DungeonEvent>.Choose(Events.ToArray()) ;

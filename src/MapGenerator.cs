@@ -14,7 +14,7 @@ public class MapGenerator : MonoBehaviour {
 
     /// <summary>
     /// A new random value is drawn on each read, 8 to 11 plus Level; at level 2 it is 10 to 13, so
-    /// the stop check inside the loop uses a different target each pass.
+    /// the generation reads it once.
     /// </summary>
     public int TilesToBeCreated                             // total tiles
     {
@@ -59,6 +59,7 @@ public class MapGenerator : MonoBehaviour {
     [Header("Control")]
     public DungeonPiece Origin;                             // The village in our case
     public List<DungeonPiece> DungeonPieces;                // Pieces already created
+    public List<DungeonPiece> JumpPieces = new List<DungeonPiece>();               // Jump pieces already created
     public List<TileConnection> Connections = new List<TileConnection>();          // pending connections
 
     /// <summary>
@@ -88,6 +89,7 @@ public class MapGenerator : MonoBehaviour {
     private void GenerateTiles()
     {
         int rejections = 0;
+        int tilesToBeCreated = TilesToBeCreated;
         do
         {
             // This cap is the only guard against looping forever, because some rejections do not
@@ -104,9 +106,9 @@ public class MapGenerator : MonoBehaviour {
                 break;
             }
 
-            if (NumberPieces >= TilesToBeCreated)
+            if (NumberPieces >= tilesToBeCreated)
             {
-                Debug.Log("NumberPieces >= TilesToBeCreated " + ( NumberPieces >= TilesToBeCreated ) );
+                Debug.Log("NumberPieces >= TilesToBeCreated " + ( NumberPieces >= tilesToBeCreated ) );
                 break;
             }
 
@@ -148,11 +150,17 @@ public class MapGenerator : MonoBehaviour {
                     Debug.Log(SpawnedPiece.name);
 
                     bool intersects = false;
-                    // Only normal pieces are in DungeonPieces, so jump pieces are never checked
-                    // for overlap.
                     foreach (var piece in DungeonPieces)
                     {
                         if (SpawnedPiece.Intersects(piece))
+                        {
+                            intersects = true;
+                        }
+                    }
+                    // Jump pieces are kept apart from DungeonPieces; both new pieces are checked against them.
+                    foreach (var jump in JumpPieces)
+                    {
+                        if (SpawnedPiece.Intersects(jump) || SpawnedJumpPiece.Intersects(jump))
                         {
                             intersects = true;
                         }
@@ -174,13 +182,14 @@ public class MapGenerator : MonoBehaviour {
                         Connections.Remove(Selected);
                         Connections.AddRange(SpawnedPiece.GetComponent<DungeonPiece>().FreeTileConnections);
                         DungeonPieces.Add(SpawnedPiece);
+                        JumpPieces.Add(SpawnedJumpPiece);
                     }
                 }
             }
         } while (true);
 
         // The overlap sprites are needed only during generation, so they are hidden once it ends.
-        foreach (var piece in DungeonPieces)
+        foreach (var piece in DungeonPieces.Concat(JumpPieces))
         {
             piece.TileCollisionDetector.gameObject.SetActive(false);
         }

@@ -63,6 +63,21 @@ public class DungeonTests
     }
 
     [Fact]
+    public void AJumpPlacedOverAnotherJumpIsRejected()
+    {
+        DungeonDescription description = dungeon.Status.DungeonDescriptionData;
+        description.StartingPiece = DungeonScene.Piece("Village", 1f, NorthEast, NorthWest);
+        description.PiecesPrefabs = new[] { DungeonScene.Piece("DeadEndNorthEast", 1f, SouthWest), DungeonScene.Piece("DeadEndNorthWest", 1f, SouthEast) };
+        foreach (DungeonPiece jump in description.JumpPrefabs)
+        {
+            jump.TileCollisionDetector.sprite.size = new Vector2(4f, 4f);
+        }
+        generator.gameObject.SendMessage("Start");
+        Assert.Equal(2, generator.NumberPieces);
+        Assert.Equal(3, generator.GetComponentsInChildren<DungeonPiece>().Length);
+    }
+
+    [Fact]
     public void EventsArePlacedOnEachPieceButTheOrigin()
     {
         generator.gameObject.SendMessage("Start");
@@ -75,6 +90,9 @@ public class DungeonTests
             Assert.All(events, e => Assert.Equal(piece.transform.position, e.transform.position));
         }
         Assert.NotEmpty(generator.GetComponentsInChildren<DungeonEvent>());
+        List<DungeonEvent> shared = new List<DungeonEvent>(dungeon.Status.DungeonDescriptionData.DungeonEvents);
+        generator.DungeonPieces[1].Populate(shared);
+        Assert.Single(shared);
     }
 
     [Fact]
