@@ -152,8 +152,8 @@ public class Crop : MonoBehaviour
         CurrentGameStatus.Instance.InventoryController.AddItem(1,wheat);
         Debug.Log("Harvesting");
         // After harvest the plot goes back to Dirt with water and wellness reset.
-        Status = CropStatus.Dirt;
         InitValues();
+        Status = CropStatus.Dirt;
     }
 
     /// <summary>
@@ -165,6 +165,7 @@ public class Crop : MonoBehaviour
     {
         int watered = Water;
         Water = 0;
+        UpdateSprite();
         switch( Status)
         {
             case CropStatus.Seeded:
