@@ -21,10 +21,8 @@ public class Crop : MonoBehaviour
     // Use this for initialization
     public void InitValues()
     {
-        int zero = 0;
-
-        Wellness = zero; 
-        Water = zero;
+        Wellness = 0;
+        Water = 0;
     }
 
     // Use this for initialization
@@ -123,33 +121,33 @@ public class Crop : MonoBehaviour
     }
 
     /// <summary>
-    /// A species not listed leaves wheat null, and null is passed to AddItem.
+    /// A species not listed leaves harvested null, and null is passed to AddItem.
     /// </summary>
     public void Harvest()
     {
-        Item wheat = null;
+        Item harvested = null;
         switch (Plant.PlantSpecies)
         {
             case PlantSpecies.Blanbala:
-                wheat = new Item( PlantSpecies.Blanbala.ToString(), "Blanbala", "A blanbala is a blanbala", ItemCategory.Harvest, 50f, 1, false);
+                harvested = new Item( PlantSpecies.Blanbala.ToString(), "Blanbala", "A blanbala is a blanbala", ItemCategory.Harvest, 50f, 1, false);
                 break;
             case PlantSpecies.Frznkrk:
-                wheat = new Item(PlantSpecies.Frznkrk.ToString(), "Frznkrk", "A frznkrk is a frznkrk", ItemCategory.Harvest, 50f, 1, false);
+                harvested = new Item(PlantSpecies.Frznkrk.ToString(), "Frznkrk", "A frznkrk is a frznkrk", ItemCategory.Harvest, 50f, 1, false);
                 break;
             case PlantSpecies.Kartinya:
-                wheat = new Item(PlantSpecies.Kartinya.ToString(), "Kartinya", "A kartinya is a kartinya", ItemCategory.Harvest, 50f, 1, false);
+                harvested = new Item(PlantSpecies.Kartinya.ToString(), "Kartinya", "A kartinya is a kartinya", ItemCategory.Harvest, 50f, 1, false);
                 break;
             case PlantSpecies.Ktitinner:
-                wheat = new Item(PlantSpecies.Ktitinner.ToString(), "Ktitinner", "A ktitinner is a ktitinner", ItemCategory.Harvest, 50f, 1, false);
+                harvested = new Item(PlantSpecies.Ktitinner.ToString(), "Ktitinner", "A ktitinner is a ktitinner", ItemCategory.Harvest, 50f, 1, false);
                 break;
             case PlantSpecies.Mado:
-                wheat = new Item(PlantSpecies.Mado.ToString(), "Mado", "A mado is a mado", ItemCategory.Harvest, 50f, 1, false);
+                harvested = new Item(PlantSpecies.Mado.ToString(), "Mado", "A mado is a mado", ItemCategory.Harvest, 50f, 1, false);
                 break;
             case PlantSpecies.Pleepo:
-                wheat = new Item(PlantSpecies.Pleepo.ToString(), "Pleepo", "A pleepo is a pleepo", ItemCategory.Harvest, 50f, 1, false);
+                harvested = new Item(PlantSpecies.Pleepo.ToString(), "Pleepo", "A pleepo is a pleepo", ItemCategory.Harvest, 50f, 1, false);
                 break;
         }
-        CurrentGameStatus.Instance.InventoryController.AddItem(1,wheat);
+        CurrentGameStatus.Instance.InventoryController.AddItem(1,harvested);
         Debug.Log("Harvesting");
         // After harvest the plot goes back to Dirt with water and wellness reset.
         InitValues();
@@ -289,8 +287,6 @@ public class Crop : MonoBehaviour
 
     public string PrinteableInfo()
     {
-        string info = string.Empty;
-        info = "Plant: " + cropDescription.name + "\nState: " + Status + "\nWater: " + Water;
-        return info;
+        return "Plant: " + cropDescription.name + "\nState: " + Status + "\nWater: " + Water;
     }
 }
