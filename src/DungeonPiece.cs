@@ -24,7 +24,7 @@ public class DungeonPiece : MonoBehaviour
         {
             if (FreeTileConnections.Count == 0) return null;
             int index = Random.Range(0, FreeTileConnections.Count);
-            return FreeTileConnections[index].GetComponent<TileConnection>();
+            return FreeTileConnections[index];
         }
     }
 

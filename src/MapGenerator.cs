@@ -131,7 +131,7 @@ public class MapGenerator : MonoBehaviour {
 
                 // Assumes the jump piece has a free exit after placement; if it has none, jumpExit
                 // is null and the next line throws.
-                TileConnection jumpExit = SpawnedJumpPiece.GetComponent<DungeonPiece>().RandomFreeTileConnections;
+                TileConnection jumpExit = SpawnedJumpPiece.RandomFreeTileConnections;
 
                 DungeonPiece NewPiece = GetPieceThatMatch(jumpExit.Orientation, PiecesPrefabs);     //  Find a piece that matches
 
@@ -180,7 +180,7 @@ public class MapGenerator : MonoBehaviour {
                         // The placed piece's free connections become new pending connections, and
                         // the piece counts toward the total.
                         Connections.Remove(Selected);
-                        Connections.AddRange(SpawnedPiece.GetComponent<DungeonPiece>().FreeTileConnections);
+                        Connections.AddRange(SpawnedPiece.FreeTileConnections);
                         DungeonPieces.Add(SpawnedPiece);
                         JumpPieces.Add(SpawnedJumpPiece);
                     }
@@ -211,11 +211,11 @@ public class MapGenerator : MonoBehaviour {
     }
 
     /// <summary>
-    /// Returns a random prefab that has an exit opposite orientatio, or null when none do.
+    /// Returns a random prefab that has an exit opposite orientation, or null when none do.
     /// </summary>
-    public DungeonPiece GetPieceThatMatch(TileConnectionOrientation orientatio, DungeonPiece[] pieces)
+    public DungeonPiece GetPieceThatMatch(TileConnectionOrientation orientation, DungeonPiece[] pieces)
     {
-        List<DungeonPiece> matchPieces = pieces.Where(p => p.AnyConnectionMatch(orientatio)).ToList();
+        List<DungeonPiece> matchPieces = pieces.Where(p => p.AnyConnectionMatch(orientation)).ToList();
         if (matchPieces.Count == 0)
         {
             return null;
