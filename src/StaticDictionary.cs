@@ -11,11 +11,11 @@ public class StaticDictionary<T> : ScriptableObject
     /// </summary>
     public T Get(string Key)
     {
-        FieldInfo Value = this.GetType().GetField(Key);
-        if(Value==null)
+        FieldInfo Field = this.GetType().GetField(Key);
+        if(Field==null)
         {
             return DefaultValue;
         }
-        return (T)Value.GetValue(this);
+        return (T)Field.GetValue(this);
     }
 }
