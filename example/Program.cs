@@ -12,44 +12,44 @@ Crop crop = farm.Crop;
 GameObject cropObject = crop.gameObject;
 
 cropObject.SendMessage("Start");
-Debug.Log("[1 crop display] " + crop.Status + ": " + cropObject.GetComponent<SpriteRenderer>().sprite.name + ", offset " + cropObject.GetComponent<DynamicPerspectiveObject>().offset + ", at " + crop.transform.position);
+Debug.Log("[crop display] " + crop.Status + ": " + cropObject.GetComponent<SpriteRenderer>().sprite.name + ", offset " + cropObject.GetComponent<DynamicPerspectiveObject>().offset + ", at " + crop.transform.position);
 crop.Water = 20;
 crop.SetStatus((int)CropStatus.Seeded);
-Debug.Log("[1 crop display] watered: " + cropObject.GetComponent<SpriteRenderer>().sprite.name);
+Debug.Log("[crop display] watered: " + cropObject.GetComponent<SpriteRenderer>().sprite.name);
 
 crop.DayCheck();
-Debug.Log("[3 daily check] " + crop.Status + ", water " + crop.Water);
+Debug.Log("[daily check] " + crop.Status + ", water " + crop.Water);
 
 MonoBehaviour.AdvanceTime(1f);
 MonoBehaviour.AdvanceTime(1f);
-Debug.Log("[4 real-time aging] planted a day ago, two seconds on: " + crop.Status);
+Debug.Log("[real-time aging] planted a day ago, two seconds on: " + crop.Status);
 
 cropObject.SendMessage("OnTriggerEnter2D", farm.MovementCollider);
-Debug.Log("[5 crop selection] buttons on: " + string.Join(", ", farm.UI.ActionButtons.Where(b => b.activeSelf).Select(b => b.name)) + "; selected: " + FarmManager.Instance.PlantSelected.name + "; debug: " + farm.DebugPanel.GetComponent<Text>().text.Replace("\n", " | "));
+Debug.Log("[crop selection] buttons on: " + string.Join(", ", farm.UI.ActionButtons.Where(b => b.activeSelf).Select(b => b.name)) + "; selected: " + FarmManager.Instance.PlantSelected.name + "; debug: " + farm.DebugPanel.GetComponent<Text>().text.Replace("\n", " | "));
 cropObject.SendMessage("OnTriggerExit2D", farm.MovementCollider);
-Debug.Log("[5 crop selection] after exit, buttons on: " + farm.UI.ActionButtons.Count(b => b.activeSelf) + ", selected: " + (FarmManager.Instance.PlantSelected == null ? "none" : "yes"));
+Debug.Log("[crop selection] after exit, buttons on: " + farm.UI.ActionButtons.Count(b => b.activeSelf) + ", selected: " + (FarmManager.Instance.PlantSelected == null ? "none" : "yes"));
 
 crop.Harvest();
 Item harvested = farm.Status.InventoryController.Items.Last();
-Debug.Log("[2 harvest] " + harvested.Name + " x" + harvested.Amount + "; plot " + crop.Status + ", water " + crop.Water + ", wellness " + crop.Wellness);
+Debug.Log("[harvest] " + harvested.Name + " x" + harvested.Amount + "; plot " + crop.Status + ", water " + crop.Water + ", wellness " + crop.Wellness);
 
 farm.Field.gameObject.SendMessage("OnTriggerEnter2D", farm.MovementCollider);
-Debug.Log("[6 farm field] entered: buttons scale " + farm.UI.ActionButtonsPanel.localScale.x + ", water level shown " + farm.UI.WaterLevel.activeSelf);
+Debug.Log("[farm field] entered: buttons scale " + farm.UI.ActionButtonsPanel.localScale.x + ", water level shown " + farm.UI.WaterLevel.activeSelf);
 farm.Field.gameObject.SendMessage("OnTriggerExit2D", farm.MovementCollider);
-Debug.Log("[6 farm field] left: buttons scale " + farm.UI.ActionButtonsPanel.localScale.x + ", water level shown " + farm.UI.WaterLevel.activeSelf);
+Debug.Log("[farm field] left: buttons scale " + farm.UI.ActionButtonsPanel.localScale.x + ", water level shown " + farm.UI.WaterLevel.activeSelf);
 
-Debug.Log("[7 plot locations] PlotLocation1: " + farm.Locations.GetLocationByName("PlotLocation1").name + "; Barn: " + (farm.Locations.GetLocationByName("Barn") == null ? "null" : "found"));
+Debug.Log("[plot locations] PlotLocation1: " + farm.Locations.GetLocationByName("PlotLocation1").name + "; Barn: " + (farm.Locations.GetLocationByName("Barn") == null ? "null" : "found"));
 
 farm.EggButton.Interact();
 EggBeingIncubated egg = farm.Status.GameStatus.FarmStatus.Eggs[0];
-Debug.Log("[8 egg incubation] eggs left " + farm.Egg.Amount + ", incubating for " + egg.Time.Hours + " h, window open " + farm.EggButton.window.gameObject.activeSelf + ", incubator shows egg " + farm.Incubator.EggSprite.enabled);
+Debug.Log("[egg incubation] eggs left " + farm.Egg.Amount + ", incubating for " + egg.Time.Hours + " h, window open " + farm.EggButton.window.gameObject.activeSelf + ", incubator shows egg " + farm.Incubator.EggSprite.enabled);
 
 Transform item = farm.Draggable.transform;
 farm.Draggable.OnBeginDrag(new PointerEventData());
 farm.Draggable.OnDrag(new PointerEventData { position = new Vector2(300f, 200f) });
-Debug.Log("[9 drag in a layout] dragging under " + item.parent.name + " at " + item.position);
+Debug.Log("[drag in a layout] dragging under " + item.parent.name + " at " + item.position);
 farm.Draggable.OnEndDrag(new PointerEventData());
-Debug.Log("[9 drag in a layout] dropped: back in " + item.parent.name + " slot " + item.GetSiblingIndex() + " at " + item.position);
+Debug.Log("[drag in a layout] dropped: back in " + item.parent.name + " slot " + item.GetSiblingIndex() + " at " + item.position);
 
 GameObject notice = farm.FadeOut.transform.parent.gameObject;
 farm.FadeOut.gameObject.SendMessage("Start");
@@ -59,21 +59,21 @@ while (notice != null)
     farm.FadeOut.gameObject.SendMessage("FixedUpdate");
     steps++;
 }
-Debug.Log("[10 fading text] notice gone after " + steps + " steps");
+Debug.Log("[fading text] notice gone after " + steps + " steps");
 
 CropPrices prices = ScriptableObject.CreateInstance<CropPrices>();
 prices.DefaultValue = 10f;
-Debug.Log("[14 static dictionary] Mado " + prices.Get("Mado") + ", Pleepo " + prices.Get("Pleepo"));
+Debug.Log("[static dictionary] Mado " + prices.Get("Mado") + ", Pleepo " + prices.Get("Pleepo"));
 
 DungeonScene dungeon = new DungeonScene(1);
 MapGenerator generator = dungeon.Generator;
 generator.gameObject.SendMessage("Start");
-Debug.Log("[11 dungeon generation] " + generator.NumberPieces + " pieces, player at " + dungeon.Player.transform.position + ", origin " + generator.Origin.name);
+Debug.Log("[dungeon generation] " + generator.NumberPieces + " pieces, player at " + dungeon.Player.transform.position + ", origin " + generator.Origin.name);
 
 generator.PopulateEvents();
 DungeonEvent[] events = generator.GetComponentsInChildren<DungeonEvent>();
-Debug.Log("[12 dungeon events] " + events.Length + " events on " + (generator.NumberPieces - 1) + " pieces");
+Debug.Log("[dungeon events] " + events.Length + " events on " + (generator.NumberPieces - 1) + " pieces");
 
 Vector3 eventPosition = events[0].transform.position;
 events[0].gameObject.SendMessage("OnCollisionEnter2D", new Collision2D());
-Debug.Log("[13 combat start] at " + eventPosition + ": player at " + dungeon.Player.transform.position + ", shown " + dungeon.Player.GetComponent<SpriteRenderer>().enabled + "; allies " + dungeon.Status.CombatDescription.Allies.Count + "; back to " + dungeon.Status.PreCombatLevelName + "; camera at " + dungeon.MainCamera.transform.position + "; event gone " + (events[0] == null));
+Debug.Log("[combat start] at " + eventPosition + ": player at " + dungeon.Player.transform.position + ", shown " + dungeon.Player.GetComponent<SpriteRenderer>().enabled + "; allies " + dungeon.Status.CombatDescription.Allies.Count + "; back to " + dungeon.Status.PreCombatLevelName + "; camera at " + dungeon.MainCamera.transform.position + "; event gone " + (events[0] == null));
